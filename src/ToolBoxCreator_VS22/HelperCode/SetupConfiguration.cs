@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Microsoft.VisualStudio.Setup.Configuration {
+    [ComImport]
+    [Guid("177F0C4A-1CD3-4DE7-A32C-71DBBB9FA36D")]
+    public class SetupConfiguration {
+    }
+}
