@@ -1,5 +1,5 @@
 // Stand-in for Visual Studio's Setup Configuration COM server (the SetupConfiguration class), compiled
-// off Windows in place of src/ToolBoxCreator_VS22/HelperCode/SetupConfiguration.cs: COM activation and
+// off Windows in place of src/HelperCode/SetupConfiguration.cs: COM activation and
 // Visual Studio's installer exist only on Windows. It lists the instances written one a line as
 // instanceId|installationVersion|installationPath|displayName in the file that VS_SETUP_INSTANCES names.
 using System;
